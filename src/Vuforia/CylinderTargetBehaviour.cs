@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Vuforia {
+
+/// <summary>
+/// Adds nothing. All behaviour comes from the abstract base.
+/// </summary>
+public class CylinderTargetBehaviour : CylinderTargetAbstractBehaviour {
+}
+}
