@@ -29,7 +29,6 @@ namespace Vuforia
         // ce que la caméra rapporte de la cible
         public void ReportStatus(Status newStatus)
         {
-            if (newStatus == status) return;
             Status previous = status;
             status = newStatus;
             foreach (ITrackableEventHandler handler in handlers.ToArray()) handler.OnTrackableStateChanged(previous, newStatus);
