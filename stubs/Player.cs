@@ -50,8 +50,7 @@ namespace StandIn
         {
             time += FixedStep;
             frame++;
-            var live = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>()
-                .Where(b => b.enabled && b.awoken).ToList();
+            var live = GameObject.all.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.awoken && Alive(b)).ToList();
             foreach (MonoBehaviour b in live)
                 if (!b.started && Alive(b)) { b.started = true; Send(b, "Start"); }
             foreach (MonoBehaviour b in live) if (Alive(b)) Send(b, "FixedUpdate");
