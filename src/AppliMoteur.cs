@@ -212,6 +212,8 @@ public class AppliMoteur : MonoBehaviour
                 // retrait ancien PI detectée
                 // sinon la page peut crasher
                 oldPI = null;
+                // et reset du compteur, sinon le PI suivant s'anime sans le délai de survol
+                myTimer = 0;
             }
         }
 

@@ -115,7 +115,7 @@ public class Butterfly
         this.srt.position = Vector3.Lerp(PosOrigin,
             // on part de la position dans la direction pour s envoler + posOffset
             PosOrigin + (PosOrigin - emitDirection.position).normalized * (PosOrigin.y * flyAwayPosFactor + flyAwayOffset) + NoiseMvt
-            , flyPercentage);
+            , flyPercentageTransit);
 
     }
 

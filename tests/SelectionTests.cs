@@ -76,5 +76,7 @@ public class SelectionTests
         Assert.False(s["PI_Lettres"].GetComponent<pointsOfInterest>().Selectionne);
         Assert.False(s["Lettres"].activeSelf);
         Assert.Null(s.appli.oldPI);
+        // le décompte repart de zéro à la prochaine détection
+        Assert.Equal(0, s.appli.myTimer);
     }
 }
