@@ -47,7 +47,7 @@ public class Butterfly
         RenameControl(Srt);
 
         // création animation
-        newAnimator = srt.gameObject.AddComponent<Animator>() as Animator;
+        newAnimator = srt.gameObject.AddComponent<Animator>();
 
         // on charge le controleur d'animation
         RuntimeAnimatorController NewController = Object.Instantiate(Resources.Load("butterFlyController", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;

@@ -19,7 +19,7 @@ public class ini : MonoBehaviour {
             o => (Texture2D)o);
 
         // Resources.LoadAll gives no set order, so photo order cannot be relied on.
-        AllPhotoTextureListIni = tmp2Dlist.Cast<Texture2D>().ToList();
+        AllPhotoTextureListIni = tmp2Dlist.ToList();
 
 		// on enregistre la liste des morph
 		iniTextureMorph = Resources.LoadAll<Texture2D> ("Morph");

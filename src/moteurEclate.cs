@@ -40,7 +40,7 @@ public class moteurEclate : MonoBehaviour
 		// replays from zero.
 		TimeElapse = 0;
 		foreach (EclateElement element in eclateElements) {
-			element.Trans.localPosition=new Vector3(0,0,-(float)element.ID*MyAnimationCurve.Evaluate(TimeElapse));
+			element.Trans.localPosition=new Vector3(0,0,-element.ID*MyAnimationCurve.Evaluate(TimeElapse));
 		}
 
 	}
@@ -55,7 +55,7 @@ public class moteurEclate : MonoBehaviour
 
 				 // The depth offset grows with the element's ID. The sideways push follows
 				 // AwayCurve, evaluated on the camera's height above the element.
-				 element.Trans.localPosition = new Vector3 (0, 0, -(float)element.ID * MyAnimationCurve.Evaluate (TimeElapse)) + eleRandom * FacteurEcarte * AwayCurve.Evaluate(TempDiff);
+				 element.Trans.localPosition = new Vector3 (0, 0, -element.ID * MyAnimationCurve.Evaluate (TimeElapse)) + eleRandom * FacteurEcarte * AwayCurve.Evaluate(TempDiff);
 
 			}
 
