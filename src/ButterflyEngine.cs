@@ -28,13 +28,13 @@ public class ButterflyEngine : MonoBehaviour
 		foreach (Transform currentButterfly in ButterflysRoot.transform)
 		{
 			// on instantie un objet butterfly
-			Butterfly currentSrt = new Butterfly(currentButterfly, EmitterDirection);
+			Butterfly newButterfly = new Butterfly(currentButterfly, EmitterDirection);
 			// on remplie la liste des donnees
-			AllButterFly.Add(currentSrt);
+			AllButterFly.Add(newButterfly);
 		}
 
 		// on re-organise ordre des particules (du plus haut au plus bas
-		AllButterFly = AllButterFly.OrderByDescending(Butterfly => Butterfly.PosOrigin.y).ToList();
+		AllButterFly = AllButterFly.OrderByDescending(butterfly => butterfly.PosOrigin.y).ToList();
 		// Ids are handed out after sorting, so they run from 0 at the top to Count-1 at the
 		// bottom.
 		int i = 0;

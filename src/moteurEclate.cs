@@ -51,11 +51,11 @@ public class moteurEclate : MonoBehaviour
 			TimeElapse += Time.deltaTime;
 			foreach (EclateElement element in eclateElements) {
 				Vector3 eleRandom = Quaternion.Euler (0, 0, element.randomRot) * Vector3.up;
-				float TempDiff = CamerAr.transform.position.y - element.Trans.position.y;
+				float HauteurCamera = CamerAr.transform.position.y - element.Trans.position.y;
 
 				 // The depth offset grows with the element's ID. The sideways push follows
 				 // AwayCurve, evaluated on the camera's height above the element.
-				 element.Trans.localPosition = new Vector3 (0, 0, -element.ID * MyAnimationCurve.Evaluate (TimeElapse)) + eleRandom * FacteurEcarte * AwayCurve.Evaluate(TempDiff);
+				 element.Trans.localPosition = new Vector3 (0, 0, -element.ID * MyAnimationCurve.Evaluate (TimeElapse)) + eleRandom * FacteurEcarte * AwayCurve.Evaluate(HauteurCamera);
 
 			}
 

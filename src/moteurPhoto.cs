@@ -52,11 +52,11 @@ void OnEnable(){
 		foreach (Photo myPhoto in MyPhotoList) {
 			// Each photo stays hidden until its own random delay ends.
 			myPhoto.PhotoRoot.SetActive (false);
-			StartCoroutine (DelaySomething (myPhoto));
+			StartCoroutine (DelayPhoto (myPhoto));
 		}
 	}
 
-	public IEnumerator DelaySomething (Photo myPhoto)
+	public IEnumerator DelayPhoto (Photo myPhoto)
 	{
 		float RandomVal = UnityEngine.Random.Range (0, AnimDelayMax);
 		yield return new WaitForSeconds (RandomVal);
